@@ -70,7 +70,7 @@ namespace DraleTo.TT
 
             // Scans the configured plugin folder and every subfolder, and keeps only names whose
             // extension is exactly ".dll" (case-sensitive).
-            var dllFiles = Directory.GetFiles(dllPath, "*.dll", SearchOption.AllDirectories).Select(x => Path.Combine(dllPath, x)).Where(y => Path.GetExtension(y) == ".dll").ToList();
+            var dllFiles = Directory.GetFiles(dllPath, "*.dll", SearchOption.AllDirectories).Select(x => Path.Combine(currentDirectory, x)).Where(y => Path.GetExtension(y) == ".dll").ToList();
 
             foreach (var item in dllFiles)
             {

@@ -85,7 +85,7 @@ namespace DraleTo.TT
             mainForm.setWorkItemList(this.workItemList);
 
             // Starts on the "Nothing" entry so no task gets time until the user picks one.
-            mainForm.selectItem(nonTask.Nothing);
+            mainForm.selectItem(nonTask.nothing);
         }
 
         private void Timer1_Callback(object State)
@@ -114,7 +114,7 @@ namespace DraleTo.TT
                 // request is acted on only once.
                 if (turnOffRequestReceived())
                 {
-                    mainForm.selectItem(nonTask.Nothing);
+                    mainForm.selectItem(nonTask.nothing);
                     if (!mainForm.minimised)
                     {
                         mainForm.MinimiseForm();

@@ -90,13 +90,13 @@ namespace DraleTo.TT
         {
             switch (task)
             {
-                // Break and Offline rely on sitting at positions 0 and 1 of the list.
-                case nonTask.Break:
+                // off and nothing rely on sitting at positions 0 and 1 of the list.
+                case nonTask.off:
                 {
                     this.Invoke((MethodInvoker)delegate { listBoxItems.SelectedIndex = 0; });
                     break;
                 }
-                case nonTask.Offline:
+                case nonTask.nothing:
                 {
                     this.Invoke((MethodInvoker)delegate { listBoxItems.SelectedIndex = 1; });
                     break;
