@@ -234,9 +234,9 @@ namespace DraleTo.TT
             public Dictionary<string, int> sum = new Dictionary<string, int>();
 
             /// <summary>
-            /// Each line is expected as timestamp,"task",minutes with CRLF endings. An empty line
-            /// is skipped, and a line with fewer than three columns or a non-numeric minutes value
-            /// throws.
+            /// Each line is expected as timestamp,"task",minutes with CRLF or LF endings. An empty
+            /// line is skipped, and a line with fewer than three columns or a non-numeric minutes
+            /// value throws.
             /// </summary>
             public static ItemTimeAndSummary Get(string fileName, object lockObject)
             {
@@ -251,7 +251,7 @@ namespace DraleTo.TT
                 {
                     fileContents = File.ReadAllText(fileName);
                 }
-                var lines = System.Text.RegularExpressions.Regex.Split(fileContents, "\r\n");
+                var lines = System.Text.RegularExpressions.Regex.Split(fileContents, "\r?\n");
 
                 foreach (var line in lines)
                 {

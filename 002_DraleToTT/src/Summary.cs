@@ -23,7 +23,7 @@ namespace DraleTo.TT
         public static string doSummary(int offset)
         {
             StringBuilder sb = new StringBuilder();
-            sb.AppendLine(new TimeSummary(Program.thisLock).doSummary(offset, null));
+            sb.AppendLine(new TimeSummary(TimeTrackBL.thisLock).doSummary(offset, null));
             return sb.ToString();
         }
 
@@ -88,7 +88,7 @@ namespace DraleTo.TT
         {
             clearSearchBox();
             int days = 0;
-            TimeSummary timeSummary = new TimeSummary(Program.thisLock);
+            TimeSummary timeSummary = new TimeSummary(TimeTrackBL.thisLock);
             // Text that does not parse as a number leaves the current summary unchanged.
             if (int.TryParse(textBoxLastXDays.Text, out days))
             {
@@ -131,9 +131,10 @@ namespace DraleTo.TT
 
         private void textBoxSummary_DoubleClick(object sender, EventArgs e)
         {
-            // Takes the line under the caret after the double-click. Its time is added to a
-            // running total, which keeps growing until Reset is used.
-            int curLine = textBoxSummary.GetLineFromCharIndex(textBoxSummary.SelectionStart);
+            // Takes the line under the caret after the double-click, counted by the line breaks
+            // before it. Its time is added to a running total, which keeps growing until Reset is
+            // used.
+            int curLine = textBoxSummary.Text.Substring(0, textBoxSummary.SelectionStart).Count(c => c == '\n');
             string currentLine = textBoxSummary.Lines[curLine];
             totalTime += UserControls.SummaryCalculatorUserControl.CalcTotal(currentLine);
             textBoxTotal.Text = TimeSummary.getTimeSummary("", totalTime);
@@ -243,7 +244,7 @@ namespace DraleTo.TT
                 // Blank lines are dropped, so every search is matched against the cached full
                 // text; the three-line and two-line header checks below rely on the lines after a
                 // dashed line being adjacent after this split.
-                string[] tempLines = noSearchTextBoxText.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+                string[] tempLines = noSearchTextBoxText.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
                 StringBuilder sbOut = new StringBuilder();
                 StringBuilder sbHeader = new StringBuilder();
                 bool subHeadingWritten = false;

@@ -162,9 +162,9 @@ namespace DraleTo.TT
             if (remaining_text.Trim () == "")
                 return;
                     
-            // Summaries are separated by one blank line written with CRLF line endings. Blocks
-            // that are empty or only whitespace are dropped below.
-            string[] strs = Regex.Split(remaining_text, "\r\n\r\n");
+            // Summaries are separated by one blank line written with the system's line endings.
+            // Blocks that are empty or only whitespace are dropped below.
+            string[] strs = Regex.Split(remaining_text, Environment.NewLine + Environment.NewLine);
 
             if (strs.Count () <= 0)
                 return;
@@ -228,9 +228,9 @@ namespace DraleTo.TT
 
         private void getLast7Days()
         {
-            // Program.thisLock is shared with the rest of the program that reads the tracked
-            // times.
-            var tt = new TimeSummary(Program.thisLock);
+            // TimeTrackBL.thisLock is shared with the rest of the program that reads and writes the
+            // tracked times.
+            var tt = new TimeSummary(TimeTrackBL.thisLock);
 
             // The seven days are counted from the picked date.
             this.textBoxSummaryWorkingOut.Text =

@@ -80,6 +80,11 @@ namespace DraleTo.TT.Tests
             throw new MissingMethodException(target.GetType().Name, method);
         }
 
+        public static T Get<T>(object target, string field)
+        {
+            return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+        }
+
         public static T Find<T>(Control parent) where T : Control
         {
             return parent.Controls.OfType<T>().FirstOrDefault();

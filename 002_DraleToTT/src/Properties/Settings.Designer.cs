@@ -124,7 +124,7 @@ namespace DraleTo.TT.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("2")]
+        [global::System.Configuration.DefaultSettingValueAttribute("3")]
         public int SummaryCalculatorColumns {
             get {
                 return ((int)(this["SummaryCalculatorColumns"]));
