@@ -318,8 +318,8 @@ namespace DraleTo.TT
         }
         /// <summary>
         /// Takes minutes from the earliest source lines first, zeroes or reduces each one, and
-        /// appends the moved minutes as new destination lines. For example, moving 5 from lines of
-        /// 3 and 4 leaves 0 and 2.
+        /// writes all the moved minutes as one destination line. For example, moving 5 from lines
+        /// of 3 and 4 leaves 0 and 2, and the destination gains 5.
         /// </summary>
         private static void reallocateTime(string sourceTask, string destinationTask, int time, CustomCodeFunctionality cCode, IMainForm mf)
         {
@@ -330,8 +330,8 @@ namespace DraleTo.TT
                 try
                 {
                     // writeLineToFile takes this same lock inside, which works because Monitor
-                    // locks can be re-entered on one thread. The array f does not show the lines
-                    // that call appends, and adjustExistingLine then writes f back to the file.
+                    // locks can be re-entered on one thread. It runs once, after every source line
+                    // is adjusted, since adjustExistingLine writes f back over the whole file.
                     lock (thisLock)
                     {
                         var f = File.ReadAllLines(fileName);
@@ -350,18 +350,18 @@ namespace DraleTo.TT
                                     {
                                         amountToAllocate = amountToAllocate - lineTime;
                                         adjustExistingLine(0, dataArr, f, fileLine);
-                                        writeLineToFile(destinationTask, lineTime, false, cCode, mf);
                                     }
                                     else
                                     {
                                         adjustExistingLine(lineTime - amountToAllocate, dataArr, f, fileLine);
-                                        writeLineToFile(destinationTask, amountToAllocate, false, cCode, mf);
                                         amountToAllocate = 0;
                                     }
                                 }
                             }
                             fileLine++;
                         }
+                        if (amountToAllocate < time)
+                            writeLineToFile(destinationTask, time - amountToAllocate, false, cCode, mf);
                     }
 
 
