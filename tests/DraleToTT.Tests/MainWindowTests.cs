@@ -6,20 +6,6 @@ using Xunit;
 
 namespace DraleTo.TT.Tests
 {
-    /// <summary>
-    /// A custom action for the help test; Go does nothing.
-    /// </summary>
-    public class ListedAction : ITTCustomCode
-    {
-        public string Shortcut { get; set; }
-        public string Name { get; set; }
-        public string Description { get { return "Shown in help"; } }
-        public string Arguments { get; set; }
-        public void Go(IMainForm mf) { }
-        public void OnBeforeWritingToFile(IMainForm mf) { }
-        public void OnAfterWritingToFile(IMainForm mf) { }
-    }
-
     public class MainWindowTests
     {
         /// <summary>
@@ -173,11 +159,11 @@ namespace DraleTo.TT.Tests
         [Fact]
         public void HelpListsALoadedCustomAction()
         {
-            string settings = "[{\"Label\":\"Greet\",\"Shortcut\":\"F4\",\"ClassName\":\"DraleTo.TT.Tests.ListedAction\",\"Arguments\":\"\"}]";
-            using (var t = new Tracker(typeof(ListedAction).Assembly.Location, settings, new[] { "Alpha" }))
+            string settings = "[{\"Label\":\"Support\",\"Shortcut\":\"F4\",\"ClassName\":\"DraleTo.TT.Examples.TaskSwitch\",\"Arguments\":\"Support\"}]";
+            using (var t = new Tracker(Tracker.ExamplePlugin, settings, new[] { "Alpha" }))
             {
                 var help = new HelpForm(t.Form.BL);
-                Assert.Contains("F4\tGreet\tShown in help", Tracker.Find<TextBox>(help).Text);
+                Assert.Contains("F4\tSupport\tSelects the task \"Support\"", Tracker.Find<TextBox>(help).Text);
                 help.Dispose();
             }
         }

@@ -46,6 +46,14 @@ namespace DraleTo.TT.Tests
             Form.BL.StartBL();
         }
 
+        /// <summary>
+        /// The example plug-in, built beside the tests.
+        /// </summary>
+        public static string ExamplePlugin
+        {
+            get { return Path.Combine(Path.GetDirectoryName(typeof(Tracker).Assembly.Location), "TaskSwitch.dll"); }
+        }
+
         public string ListFile { get { return Path.Combine(Folder, "tasks.txt"); } }
         public string DayFile { get { return TimeTrackBL.GetTimeTrackerFileNameAndFullPath(0); } }
         public string[] DayLines { get { return File.ReadAllLines(DayFile); } }
