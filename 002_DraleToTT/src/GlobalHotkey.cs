@@ -39,7 +39,6 @@ namespace DraleTo.TT
 
         public void Stop()
         {
-            if (Handle == IntPtr.Zero) return;
             UnregisterHotKey(form.Handle, HOTKEY_ID);
             ReleaseHandle();
         }
