@@ -5,11 +5,11 @@ using System.Windows.Forms;
 namespace DraleTo.TT
 {
     /// <summary>
-    /// One system-wide key, Ctrl+Alt+T, that brings the form to the front with focus.
+    /// One system-wide key, Ctrl+Alt+H, that brings the form to the front with focus.
     /// </summary>
     public class GlobalHotkey : NativeWindow
     {
-        public const string KeyName = "Ctrl+Alt+T";
+        public const string KeyName = "Ctrl+Alt+H";
         const int WM_HOTKEY = 0x0312;
         const int MOD_ALT = 0x1;
         const int MOD_CONTROL = 0x2;
@@ -31,7 +31,7 @@ namespace DraleTo.TT
         /// </summary>
         public bool Go()
         {
-            if (!RegisterHotKey(form.Handle, HOTKEY_ID, MOD_CONTROL | MOD_ALT, (int)Keys.T))
+            if (!RegisterHotKey(form.Handle, HOTKEY_ID, MOD_CONTROL | MOD_ALT, (int)Keys.H))
                 return false;
             AssignHandle(form.Handle);
             return true;
