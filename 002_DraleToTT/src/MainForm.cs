@@ -311,6 +311,7 @@ namespace DraleTo.TT
                 Size = rememberTheSize;
                 this.Text = Title;
                 ControlBox = true;
+                ResumeLayout();
             });
             //update the main form listbox items to reflect any change to timestamps
             refreshSelectedListboxItem();
@@ -323,6 +324,9 @@ namespace DraleTo.TT
         /// </summary>
         public void MinimiseForm()
         {
+            // Layout waits until MaximiseForm, so the anchored controls are not laid out for the
+            // bar's size; a second call while shrunk does not suspend it again.
+            if (!minimised) SuspendLayout();
             minimised = true;
             // Must be captured before the controls are hidden and the size is shrunk, because
             // MaximiseForm restores exactly this size.
@@ -562,7 +566,7 @@ namespace DraleTo.TT
                         else if (keyData == (Keys.N | Keys.Control))
                         {
                             Note n = new Note("");
-                            n.Show();
+                            n.Show(this);
                             return true;
                         }
                         break;

@@ -43,6 +43,7 @@ namespace DraleTo.TT
             Controls.Add(ButtonClose);
 
             l = new TransparentLabel();
+            l.DoubleClick += (sender, e) => EditMode(true);
             setControlDimensions(l);
             Controls.Add(l);
 
@@ -50,7 +51,7 @@ namespace DraleTo.TT
             t.Visible = false;
             t.Multiline = true;
             t.TextChanged += t_TextChanged;
-            t.LostFocus += t_LostFocus;
+            Deactivate += Note_Deactivate;
             setControlDimensions(t);
             Controls.Add(t);
 
@@ -65,7 +66,7 @@ namespace DraleTo.TT
                 t.Text = text;
             }
         }
-        private void t_LostFocus(object sender, EventArgs e)
+        private void Note_Deactivate(object sender, EventArgs e)
         {
             EditMode(false);
         }

@@ -103,6 +103,8 @@ namespace DraleTo.TT.Tests
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
             Form.Dispose();
             Directory.Delete(Folder, true);
+            // Puts back every setting a test changed.
+            Settings.Default.Reload();
         }
     }
 }

@@ -1,7 +1,10 @@
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
+using System.Windows.Forms;
+using DraleTo.TT.Properties;
 using Xunit;
 
 namespace DraleTo.TT.Tests
@@ -48,6 +51,28 @@ namespace DraleTo.TT.Tests
             string current = typeof(UpdateSoftwareCheck).Assembly.GetName().Version.ToString();
             Assert.True(UpdateSoftwareCheck.doUpdate(false, "[{\"Version\":\"" + current + "\",\"ReleaseNotes\":\"same\"}]"));
             Assert.False(UpdateSoftwareCheck.doUpdate(false, "<html>Not found</html>"));
+        }
+
+        [Fact]
+        public void ANewerVersionOpensTheWindowWithItsVersionAndNotesAndIsRemembered()
+        {
+            string shown = null;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                Form window = Application.OpenForms.OfType<UpdateSoftwareCheck>().FirstOrDefault();
+                if (window == null) return;
+                timer.Stop();
+                shown = Tracker.Get<Label>(window, "labelNewVersionText").Text + "|" + Tracker.Get<Label>(window, "labelVersion").Text + "|" + Tracker.Get<TextBox>(window, "textBoxReleaseNotes").Text;
+                window.Close();
+            };
+            timer.Start();
+            Settings.Default.NewVersionAvailable = false;
+            Assert.True(UpdateSoftwareCheck.doUpdate(false, "[{\"Version\":\"99.0.0.0\",\"ReleaseNotes\":\"Faster ticks\"}]"));
+            Assert.Equal("A new version of TinyTracker is available for download|99.0.0.0|Faster ticks", shown);
+            Assert.True(Settings.Default.NewVersionAvailable);
+            Settings.Default.Reload();
+            timer.Dispose();
         }
     }
 }
