@@ -75,16 +75,14 @@ namespace DraleTo.TT
             foreach (var item in dllFiles)
             {
 
-                // LoadFile runs outside the try, so one unloadable file throws out of this method
-                // and ends the whole scan.
-                Assembly DLL = Assembly.LoadFile(item);
-
                 //get the types of the module
                 try
                 {
+                    Assembly DLL = Assembly.LoadFile(item);
+
                     // A type qualifies only if it directly lists ITTCustomCode among its
-                    // interfaces; assemblies whose exported types can't be read are skipped
-                    // silently.
+                    // interfaces; files that can't be loaded and assemblies whose exported types
+                    // can't be read are skipped silently.
                     customCodeTypes.AddRange(DLL.GetExportedTypes().Where(x => x.GetInterfaces().Contains(typeof(ITTCustomCode))).ToList());
                     
                 }
@@ -102,8 +100,8 @@ namespace DraleTo.TT
         {
             List<ITTCustomCode> customCodeList = new List<ITTCustomCode>();
 
-            // Any failure, such as a type without a parameterless constructor, drops this entry
-            // and every entry after it, but keeps the instances already created.
+            // An entry whose type can't be created, such as one without a parameterless
+            // constructor, is dropped; the entries after it are still created.
             try
             {
                 var allCustomCodeEntries = Properties.Settings.Default.GetCustomCodeSettings();
@@ -114,11 +112,15 @@ namespace DraleTo.TT
                         var ccl = customCodeTypes.Where(x => x.FullName == entry.ClassName).FirstOrDefault();
                         if (ccl != null)
                         {
-                            var customCodeInstance = Activator.CreateInstance(ccl) as ITTCustomCode;
-                            customCodeInstance.Arguments = entry.Arguments;
-                            customCodeInstance.Name = entry.Label;
-                            customCodeInstance.Shortcut = entry.Shortcut;
-                            customCodeList.Add(customCodeInstance);
+                            try
+                            {
+                                var customCodeInstance = Activator.CreateInstance(ccl) as ITTCustomCode;
+                                customCodeInstance.Arguments = entry.Arguments;
+                                customCodeInstance.Name = entry.Label;
+                                customCodeInstance.Shortcut = entry.Shortcut;
+                                customCodeList.Add(customCodeInstance);
+                            }
+                            catch { }
                         }
                     }
                 }

@@ -256,7 +256,7 @@ namespace DraleTo.TT
                 foreach (var line in lines)
                 {
                     if (line == "") continue;
-                    string[] itSplit = line.Split(new Char[] { ',' });
+                    string[] itSplit = TimeTrackBL.splitDayFileLine(line);
                     var item = itSplit[1].Replace("\"", "");
                     if (itSum.sum.ContainsKey(item))
                     {

@@ -340,7 +340,7 @@ namespace DraleTo.TT
                         foreach (var line in f)
                         {
                             if (amountToAllocate <= 0) break;
-                            var dataArr = line.Split(new Char[] { ',' });
+                            var dataArr = splitDayFileLine(line);
                             if (isTask(sourceTask, dataArr[1]))
                             {
                                 var lineTime = int.Parse(dataArr[2]);
@@ -371,6 +371,15 @@ namespace DraleTo.TT
                     throw new Exception(FileOpenErrorMessage(fileName), e);
                 }
             }
+        }
+
+        /// <summary>
+        /// Splits a day-file line on the commas outside quotes, so a task name that holds a comma
+        /// stays in its one column.
+        /// </summary>
+        public static string[] splitDayFileLine(string line)
+        {
+            return System.Text.RegularExpressions.Regex.Split(line, ",(?=(?:[^\"]*\"[^\"]*\")*[^\"]*$)");
         }
 
         public static string FileOpenErrorMessage(string filename)
@@ -426,7 +435,7 @@ namespace DraleTo.TT
 
                         var lines = File.ReadAllLines(fileName);
 
-                        var lastLine = lines[lines.Length - 1].Split(new Char[] { ',' });
+                        var lastLine = splitDayFileLine(lines[lines.Length - 1]);
                         var timeTotal = int.Parse(lastLine[2]) + time;
                         // Adds to the last line when it is the same task, as long as the total
                         // stays within the max-minutes setting if one is set; otherwise a new line
@@ -640,7 +649,7 @@ namespace DraleTo.TT
                     var total = 0;
                     foreach (var line in fileContents)
                     {
-                        var cols = line.Split(new Char[] { ',' });
+                        var cols = splitDayFileLine(line);
                         var task = cols[1].Trim(new Char[] { '"' });
                         if (tasks.Contains(task))
                         {

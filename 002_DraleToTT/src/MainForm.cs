@@ -299,9 +299,9 @@ namespace DraleTo.TT
             BackColor = SystemColors.Control;
             FormBorderStyle = FormBorderStyle.SizableToolWindow;
             minimised = false;
+            setControlsVisible(Controls, true);
             if (l != null)
                 l.Visible = false;
-            setControlsVisible(Controls, true);
             Invoke((MethodInvoker)delegate
             {
                 // The original limits go back before Size, since the remembered size would
@@ -399,6 +399,7 @@ namespace DraleTo.TT
                 }
 
             });
+            f.Dispose();
 
         }
 
@@ -423,6 +424,7 @@ namespace DraleTo.TT
             TopMost = false;
             Summary summary = new Summary();
             summary.ShowDialog();
+            summary.Dispose();
             TopMost = true;
         }
 
@@ -432,6 +434,7 @@ namespace DraleTo.TT
             summaryCalc.textBoxSummaryWorkingOutText = Summary.getFirstSummaryTextFromSummary(Summary.doSummary(0));
             TopMost = false;
             summaryCalc.ShowDialog();
+            summaryCalc.Dispose();
             TopMost = true;
         }
 
@@ -440,7 +443,8 @@ namespace DraleTo.TT
         /// </summary>
         private void listBoxItems_MouseDoubleClick(object sender, MouseEventArgs e)
         {
-            textBoxAdd.Text = ((ListItem)listBoxItems.SelectedItem).Item;
+            if (listBoxItems.SelectedItem != null)
+                textBoxAdd.Text = ((ListItem)listBoxItems.SelectedItem).Item;
         }
 
         /// <summary>
@@ -544,8 +548,9 @@ namespace DraleTo.TT
                             if (minimised || listBoxItems.Focused)
                             {
                                 // Copies the task name only, without any elapsed time shown beside
-                                // it.
-                                Clipboard.SetText(((ListItem)listBoxItems.SelectedItem).Item);
+                                // it; with no task selected nothing is copied.
+                                if (listBoxItems.SelectedItem != null)
+                                    Clipboard.SetText(((ListItem)listBoxItems.SelectedItem).Item);
                                 return true;
                             }
                         }
@@ -676,6 +681,7 @@ namespace DraleTo.TT
                 TopMost = false;
                 HelpForm h = new HelpForm(BL);
                 h.ShowDialog();
+                h.Dispose();
                 TopMost = true;
             }
             else if (!e.Alt)
@@ -722,9 +728,11 @@ namespace DraleTo.TT
             int index = listBoxItems.IndexFromPoint(p);
             // Dropping below the last item moves the dragged item to the end.
             if (index < 0) index = listBoxItems.Items.Count - 1;
-            // The payload is the source index passed to DoDragDrop in the mouse-down handler.
-            int data = (int)e.Data.GetData(typeof(int));
-            BL.MoveItem(data, index);
+            // The payload is the source index passed to DoDragDrop in the mouse-down handler;
+            // anything dragged in from another window carries none and is ignored.
+            object data = e.Data.GetData(typeof(int));
+            if (data != null)
+                BL.MoveItem((int)data, index);
         }
 
         public bool minimiseAfterEnter { get; set; }

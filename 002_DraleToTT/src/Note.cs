@@ -144,6 +144,7 @@ namespace DraleTo.TT
             float fontSize = Font.Size;
             Font f = new Font(fontFamilyName, fontSize);
             Size s = TextRenderer.MeasureText(l.Text, f);
+            f.Dispose();
             // Floors of 55 by 13 keep an empty note visible and large enough to grab.
             if (s.Width < 55) s.Width = 55;
             if (s.Height < 13) s.Height = 13;

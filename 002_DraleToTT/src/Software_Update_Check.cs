@@ -65,8 +65,9 @@ namespace DraleTo.TT
         string updateData2 = await GetUpdateString(updateCheckURL2, true);
         // The second location is used only when the first yields no parsable data; doUpdate
         // returns false when deserialization throws or returns null, which includes the empty
-        // string GetUpdateString gives on any download failure.
-        if (!doUpdate(manuallyInvoked, updateData)) { doUpdate(manuallyInvoked, updateData2); }
+        // string GetUpdateString gives on any download failure. A manual check that fails at both
+        // says so.
+        if (!doUpdate(manuallyInvoked, updateData) && !doUpdate(manuallyInvoked, updateData2) && manuallyInvoked) { MessageBox.Show("The update check failed.", "Update check..."); }
       }
       catch (Exception e)
       {
@@ -80,10 +81,12 @@ namespace DraleTo.TT
       string retVal = "";
       try
       {
-        System.Net.Http.HttpClient client = new System.Net.Http.HttpClient() { DefaultRequestHeaders = { { "User-Agent", DraleTo.TT.Properties.Resources.ProductName + (altDownloadLocation ? "_check_alt_" : "_check_main_")  + "/" + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString(4) } } };
-        // Any network or HTTP error leaves the empty string, which callers treat as a failed
-        // check.
-        retVal = await client.GetStringAsync(URL);
+        using (System.Net.Http.HttpClient client = new System.Net.Http.HttpClient() { DefaultRequestHeaders = { { "User-Agent", DraleTo.TT.Properties.Resources.ProductName + (altDownloadLocation ? "_check_alt_" : "_check_main_")  + "/" + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString(4) } } })
+        {
+          // Any network or HTTP error leaves the empty string, which callers treat as a failed
+          // check.
+          retVal = await client.GetStringAsync(URL);
+        }
       }
       catch (Exception e)
       {
@@ -123,7 +126,8 @@ namespace DraleTo.TT
             usc.ShowDialog();
           }
 
-          // Reset after ShowDialog returns, so a later check can open a new window.
+          // Disposed and reset after ShowDialog returns, so a later check can open a new window.
+          if (usc != null) usc.Dispose();
           usc = null;
           TimeTrackBL.lastTimeUpdateWasChecked = DateTime.Now;
           retVal = true;    // the update check was succesful

@@ -135,6 +135,7 @@ namespace DraleTo.TT
             // before it. Its time is added to a running total, which keeps growing until Reset is
             // used.
             int curLine = textBoxSummary.Text.Substring(0, textBoxSummary.SelectionStart).Count(c => c == '\n');
+            if (curLine >= textBoxSummary.Lines.Length) return;
             string currentLine = textBoxSummary.Lines[curLine];
             totalTime += UserControls.SummaryCalculatorUserControl.CalcTotal(currentLine);
             textBoxTotal.Text = TimeSummary.getTimeSummary("", totalTime);
@@ -224,8 +225,8 @@ namespace DraleTo.TT
         {
             // Every change of date or range calls this. Otherwise a later search would filter, or
             // an emptied box would restore, text from the range shown before.
-            noSearchTextBoxText = "";
             textBoxSearch.Text = "";
+            noSearchTextBoxText = "";
             searchActive = false;
         }
 

@@ -20,6 +20,10 @@ namespace DraleTo.TT.Tests
                 t.Press(Keys.F2);
                 Assert.Equal(new[] { "Alpha", "Support" }, File.ReadAllLines(t.ListFile));
                 Assert.Equal("Support", t.Form.selectedItem);
+
+                // A file in the plug-in folder that is no assembly is passed over.
+                File.WriteAllText(Path.Combine(t.Folder, "native.dll"), "not an assembly");
+                Assert.Equal("Support desk", new TimeTrackBL(t.Form).customCodeCache.Single().Name);
             }
         }
 

@@ -41,6 +41,14 @@ namespace DraleTo.TT.Tests
                 t.Form.selectItem("Beta");
                 t.Tick();
                 Assert.Equal(new[] { "\"Alpha\",2", "\"Beta\",1" }, t.DayLines.Select(x => x.Substring(x.IndexOf(',') + 1)));
+
+                t.Form.TextBoxText = "Acme, Inc";
+                Enter(t);
+                t.Tick();
+                Assert.Equal("Acme, Inc(0:01)", ((MainForm.ListItem)Tracker.Find<ListBox>(t.Form).SelectedItem).DisplayText);
+                t.Tick();
+                Assert.EndsWith(",\"Acme, Inc\",2", t.DayLines.Last());
+                Assert.Contains("Acme, Inc: 0.03 hours. (0:02)", Summary.doSummary(0));
             }
         }
 
@@ -90,6 +98,10 @@ namespace DraleTo.TT.Tests
                 t.BL.MoveItem(1, 4);
                 Assert.Equal(new[] { "OFF", "Nothing", "Beta", "Gamma", "Alpha" }, t.ListedTasks);
                 Assert.Equal("Beta", t.Form.selectedItem);
+
+                // Text dragged in from another window moves nothing.
+                Tracker.Call(t.Form, "listBoxItems_DragDrop", null, new DragEventArgs(new DataObject(DataFormats.Text, "notes"), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move));
+                Assert.Equal(new[] { "Beta", "Gamma", "Alpha" }, File.ReadAllLines(t.ListFile));
             }
         }
 
@@ -187,6 +199,14 @@ namespace DraleTo.TT.Tests
                 t.Form.selectItem("Beta");
                 Tracker.Call(Tracker.Find<ListBox>(t.Form), "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0));
                 Assert.Equal("Beta", t.Form.TextBoxText);
+
+                // With no task selected, a double-click and Ctrl+C on the bar leave both as they are.
+                t.Press(Keys.Escape);
+                Tracker.Find<ListBox>(t.Form).SelectedIndex = -1;
+                Tracker.Call(Tracker.Find<ListBox>(t.Form), "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0));
+                t.Press(Keys.Control | Keys.C);
+                Assert.Equal("Beta", t.Form.TextBoxText);
+                Assert.Equal("Alpha", Clipboard.GetText());
             }
         }
 

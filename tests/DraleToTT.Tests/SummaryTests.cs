@@ -158,6 +158,10 @@ namespace DraleTo.TT.Tests
                     Tracker.Call(s, "textBoxSummary_DoubleClick", null, EventArgs.Empty);
                 }
                 Assert.Equal("0.07 hours. (0:04)", Tracker.Get<TextBox>(s, "textBoxTotal").Text);
+                // A search with no match leaves the box empty; a double-click there adds nothing.
+                Tracker.Get<TextBox>(s, "textBoxSearch").Text = "zzz";
+                Tracker.Call(s, "textBoxSummary_DoubleClick", null, EventArgs.Empty);
+                Assert.Equal("0.07 hours. (0:04)", Tracker.Get<TextBox>(s, "textBoxTotal").Text);
                 Tracker.Call(s, "buttonReset_Click", null, EventArgs.Empty);
                 Assert.Equal("", Tracker.Get<TextBox>(s, "textBoxTotal").Text);
             }
@@ -193,6 +197,9 @@ namespace DraleTo.TT.Tests
                 var calculator = Calculators(c)[0];
                 Tracker.Call(calculator, "buttonAdd_Click", null, EventArgs.Empty);
                 Assert.Equal(15, calculator.TotalMinutes);
+                Settings.Default["SummaryCalculatorAddTaskMinutes"] = -10;
+                Tracker.Call(calculator, "buttonAdd_Click", null, EventArgs.Empty);
+                Assert.Equal(5, calculator.TotalMinutes);
                 calculator.SummaryInput = "fix (0:50)";
                 Tracker.Call(calculator, "buttonRoundUp_Click", null, EventArgs.Empty);
                 Assert.Equal(60, calculator.TotalMinutes);

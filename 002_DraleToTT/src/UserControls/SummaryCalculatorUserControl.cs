@@ -170,14 +170,15 @@ namespace DraleTo.TT.UserControls
                 {
                     string[] array = matchCollection[matchCollection.Count - 1].Value.Split(':');
                     // A part that is not a number is skipped rather than failing. A bracket
-                    // without a colon is read as hours only, so "(2)" adds 120.
+                    // without a colon is read as hours only, so "(2)" adds 120. A minus before the
+                    // hours applies to the minutes as well, so "(-0:15)" takes 15 away.
                     if (int.TryParse(array[0], out int result))
                     {
                         num += (double)(result * 60);
                     }
                     if (array.Length > 1 && int.TryParse(array[1], out int result2))
                     {
-                        num += (double)result2;
+                        num += (double)(array[0].Trim().StartsWith("-") ? -result2 : result2);
                     }
                 }
             }
