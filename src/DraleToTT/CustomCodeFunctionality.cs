@@ -78,12 +78,12 @@ namespace DraleTo.TT
                 //get the types of the module
                 try
                 {
-                    Assembly DLL = Assembly.LoadFile(item);
+                    Assembly assembly = Assembly.LoadFile(item);
 
                     // A type qualifies only if it directly lists ITTCustomCode among its
                     // interfaces; files that can't be loaded and assemblies whose exported types
                     // can't be read are skipped silently.
-                    customCodeTypes.AddRange(DLL.GetExportedTypes().Where(x => x.GetInterfaces().Contains(typeof(ITTCustomCode))).ToList());
+                    customCodeTypes.AddRange(assembly.GetExportedTypes().Where(x => x.GetInterfaces().Contains(typeof(ITTCustomCode))).ToList());
                     
                 }
                 catch{ }
@@ -109,12 +109,12 @@ namespace DraleTo.TT
                 {
                     foreach (var entry in allCustomCodeEntries)
                     {
-                        var ccl = customCodeTypes.Where(x => x.FullName == entry.ClassName).FirstOrDefault();
-                        if (ccl != null)
+                        var customCodeType = customCodeTypes.Where(x => x.FullName == entry.ClassName).FirstOrDefault();
+                        if (customCodeType != null)
                         {
                             try
                             {
-                                var customCodeInstance = Activator.CreateInstance(ccl) as ITTCustomCode;
+                                var customCodeInstance = Activator.CreateInstance(customCodeType) as ITTCustomCode;
                                 customCodeInstance.Arguments = entry.Arguments;
                                 customCodeInstance.Name = entry.Label;
                                 customCodeInstance.Shortcut = entry.Shortcut;

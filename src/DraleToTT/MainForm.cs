@@ -16,7 +16,7 @@ namespace DraleTo.TT
         const int WM_NCHITTEST = 0x84;
         const int HT_CLIENT = 0x1;
         const int HT_CAPTION = 0x2;
-        TransparentLabel l;
+        TransparentLabel minimisedLabel;
 
         public ITimeTrackBL BL { get; set; }
         public bool minimised { get; private set; }
@@ -42,7 +42,7 @@ namespace DraleTo.TT
         {
             InitializeComponent();
             minimised = false;
-            this.Text = (Title);
+            this.Text = Title;
             setToolTips();
             updateSoftwareCheck();
             originalFormMaximumSize = MaximumSize;
@@ -300,8 +300,8 @@ namespace DraleTo.TT
             FormBorderStyle = FormBorderStyle.SizableToolWindow;
             minimised = false;
             setControlsVisible(Controls, true);
-            if (l != null)
-                l.Visible = false;
+            if (minimisedLabel != null)
+                minimisedLabel.Visible = false;
             Invoke((MethodInvoker)delegate
             {
                 // The original limits go back before Size, since the remembered size would
@@ -379,21 +379,21 @@ namespace DraleTo.TT
                     ClientSize = s;
                     // The label is created once and reused on every later minimise; it is only
                     // hidden again by MaximiseForm.
-                    if (l == null)
+                    if (minimisedLabel == null)
                     {
                         // Create a new instance of the TransparentLabel class.
-                        l = new TransparentLabel();
-                        l.AutoSize = true;
-                        l.Location = new Point(0, 0);
-                        l.Name = "Current task when minimised";
-                        l.Size = s;
-                        l.TabIndex = 2;
-                        l.SendToBack();
+                        minimisedLabel = new TransparentLabel();
+                        minimisedLabel.AutoSize = true;
+                        minimisedLabel.Location = new Point(0, 0);
+                        minimisedLabel.Name = "Current task when minimised";
+                        minimisedLabel.Size = s;
+                        minimisedLabel.TabIndex = 2;
+                        minimisedLabel.SendToBack();
                     }
-                    l.ForeColor = Settings.Default.TextColourWhenMinimised;
-                    l.Visible = true;
-                    l.Text = t;
-                    Controls.Add(l);
+                    minimisedLabel.ForeColor = Settings.Default.TextColourWhenMinimised;
+                    minimisedLabel.Visible = true;
+                    minimisedLabel.Text = t;
+                    Controls.Add(minimisedLabel);
 
 
                 }
@@ -476,7 +476,7 @@ namespace DraleTo.TT
                     {
                         if (listBoxItems.SelectedIndex > 0)
                         {
-                            listBoxItems.SelectedIndex -= (1);
+                            listBoxItems.SelectedIndex -= 1;
                             listBoxItems.Focus();
                         }
                         // Up and Down are always consumed, even at the ends of the list.
@@ -486,7 +486,7 @@ namespace DraleTo.TT
                     {
                         if (listBoxItems.SelectedIndex < listBoxItems.Items.Count - 1)
                         {
-                            listBoxItems.SelectedIndex += (1);
+                            listBoxItems.SelectedIndex += 1;
                             listBoxItems.Focus();
                         }
                         return true;
@@ -517,7 +517,7 @@ namespace DraleTo.TT
                                     // so Shift and layout give the character actually typed, then
                                     // inserted at the caret because the keystroke is consumed
                                     // here.
-                                    string s = ((char)getAsciiCharacter((int)keyData, 0)).ToString();
+                                    string s = getAsciiCharacter((int)keyData, 0).ToString();
                                     int selectionStart = textBoxAdd.SelectionStart;
                                     textBoxAdd.Text = textBoxAdd.Text.Insert(selectionStart, s);
                                     textBoxAdd.SelectionStart = selectionStart + s.Length;
@@ -556,10 +556,9 @@ namespace DraleTo.TT
                         }
                         else if (keyData >= (Keys.D0 | Keys.Control) && keyData <= (Keys.D9 | Keys.Control))
                         {
-                            // The base value is the combined code of Ctrl plus the D0 key, so
-                            // subtracting it maps Ctrl+0..Ctrl+9 to list indexes 0..9. Ctrl+3
-                            // gives (Keys.Control | Keys.D3) - 131120 = 3.
-                            int c = (int)keyData - 131120;
+                            // Subtracting the combined code of Ctrl plus the D0 key maps
+                            // Ctrl+0..Ctrl+9 to list indexes 0..9.
+                            int c = (int)keyData - (int)(Keys.Control | Keys.D0);
                             if (c < listBoxItems.Items.Count)
                             {
                                 selectedIndex = c;

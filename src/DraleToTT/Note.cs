@@ -8,8 +8,8 @@ namespace DraleTo.TT
 {
     public partial class Note : Form
     {
-        TransparentLabel l;
-        TextBox t;
+        TransparentLabel label;
+        TextBox textBox;
         TinyCloseButton ButtonClose;
         const int WM_NCLBUTTONDBLCLK = 0xA3;	//double click on caption bar
         const int WM_NCHITTEST = 0x84;
@@ -42,18 +42,18 @@ namespace DraleTo.TT
             ButtonClose.BringToFront();
             Controls.Add(ButtonClose);
 
-            l = new TransparentLabel();
-            l.DoubleClick += (sender, e) => EditMode(true);
-            setControlDimensions(l);
-            Controls.Add(l);
+            label = new TransparentLabel();
+            label.DoubleClick += (sender, e) => EditMode(true);
+            setControlDimensions(label);
+            Controls.Add(label);
 
-            t = new TextBox();
-            t.Visible = false;
-            t.Multiline = true;
-            t.TextChanged += t_TextChanged;
+            textBox = new TextBox();
+            textBox.Visible = false;
+            textBox.Multiline = true;
+            textBox.TextChanged += textBox_TextChanged;
             Deactivate += Note_Deactivate;
-            setControlDimensions(t);
-            Controls.Add(t);
+            setControlDimensions(textBox);
+            Controls.Add(textBox);
 
             // A new empty note opens straight in edit mode.
             if (text == null || text == "")
@@ -62,17 +62,17 @@ namespace DraleTo.TT
             }
             else
             {
-                l.Text = text;
-                t.Text = text;
+                label.Text = text;
+                textBox.Text = text;
             }
         }
         private void Note_Deactivate(object sender, EventArgs e)
         {
             EditMode(false);
         }
-        private void t_TextChanged(object sender, EventArgs e)
+        private void textBox_TextChanged(object sender, EventArgs e)
         {
-            l.Text = t.Text;
+            label.Text = textBox.Text;
             setControlSize();
         }
         private void setControlDimensions(Control c)
@@ -81,9 +81,9 @@ namespace DraleTo.TT
             c.Size = Size;
 
             BackColor = Settings.Default.ColourWhenMinimised;
-            // The label colour is set on l even when c is the text box, so l must be created
-            // first.
-            l.ForeColor = Settings.Default.TextColourWhenMinimised;
+            // The label colour is set on label even when c is the text box, so label must be
+            // created first.
+            label.ForeColor = Settings.Default.TextColourWhenMinimised;
 
             c.Text = "";
             c.Anchor = (AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right);
@@ -125,15 +125,15 @@ namespace DraleTo.TT
             editModeOn = enable;
             if (enable)
             {
-                l.Visible = false;
-                t.Visible = true;
-                t.Select();
+                label.Visible = false;
+                textBox.Visible = true;
+                textBox.Select();
             }
             else
             {
-                l.Visible = true;
-                t.Visible = false;
-                l.Focus();
+                label.Visible = true;
+                textBox.Visible = false;
+                label.Focus();
             }
             setControlSize();
         }
@@ -143,7 +143,7 @@ namespace DraleTo.TT
             string fontFamilyName = Font.FontFamily.Name;
             float fontSize = Font.Size;
             Font f = new Font(fontFamilyName, fontSize);
-            Size s = TextRenderer.MeasureText(l.Text, f);
+            Size s = TextRenderer.MeasureText(label.Text, f);
             f.Dispose();
             // Floors of 55 by 13 keep an empty note visible and large enough to grab.
             if (s.Width < 55) s.Width = 55;

@@ -252,7 +252,7 @@ namespace DraleTo.TT
                 // The input is lower-cased and escaped, so regex characters typed by the user are
                 // taken literally. "*" and "?" are the only exceptions, and the next line turns
                 // them back into wildcards.
-                string searchText = @"" + System.Text.RegularExpressions.Regex.Escape(textBoxSearch.Text.ToLower());
+                string searchText = System.Text.RegularExpressions.Regex.Escape(textBoxSearch.Text.ToLower());
                 //Put in * and ? wildcards
                 searchText = searchText.Replace("\\*", ".*").Replace("\\?", ".");
                 for (int i = 0; i < tempLines.Count(); i++)

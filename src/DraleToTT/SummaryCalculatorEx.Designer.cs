@@ -193,7 +193,7 @@ namespace DraleTo.TT
             this.buttonWeek.TabIndex = 8;
             this.buttonWeek.Text = "Week";
             this.buttonWeek.UseVisualStyleBackColor = true;
-            this.buttonWeek.Click += new System.EventHandler(this.buttonWeek_Click_1);
+            this.buttonWeek.Click += new System.EventHandler(this.buttonWeek_Click);
             // 
             // SummaryCalculatorEx
             // 

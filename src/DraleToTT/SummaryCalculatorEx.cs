@@ -207,7 +207,7 @@ namespace DraleTo.TT
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
             // Escape closes the window from any focused child control.
-            if (keyData == (Keys.Escape))
+            if (keyData == Keys.Escape)
             {
                 this.Close();
                 return true;
@@ -217,13 +217,11 @@ namespace DraleTo.TT
 
         private void dateTimePickerViewDate_ValueChanged(object sender, EventArgs e)
         {
-            string a;
-            a = Summary.getFirstSummaryTextFromSummary(
+            this.textBoxSummaryWorkingOut.Text = Summary.getFirstSummaryTextFromSummary(
                     Summary.doSummary(
                           (int)this.dateTimePickerViewDate.Value.Date.Subtract(DateTime.Now.Date).TotalDays
                           )
                 );
-            this.textBoxSummaryWorkingOut.Text = a;
         }
 
         private void getLast7Days()
@@ -237,7 +235,7 @@ namespace DraleTo.TT
                 tt.getTotalTimeForAllDays(this.dateTimePickerViewDate.Value.Date, 7);
         }
 
-        private void buttonWeek_Click_1(object sender, EventArgs e)
+        private void buttonWeek_Click(object sender, EventArgs e)
         {
             getLast7Days();
         }

@@ -199,7 +199,7 @@ namespace DraleTo.TT
             // The text of each day is thrown away; each call is made only to fill accumulatedTime.
             for (int i = daysPrior; i >= lastDay; i--)
             {
-                var val  = doSummary(i, accumulatedTime);
+                doSummary(i, accumulatedTime);
                 
             }
             sbOut.Append(getTotalTimeForAllDays(accumulatedTime));

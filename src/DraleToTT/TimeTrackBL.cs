@@ -238,7 +238,7 @@ namespace DraleTo.TT
             var path = Properties.Settings.Default.FilePathSetting;
             DateTime timeToTag = DateTime.Now;
             timeToTag = timeToTag.AddDays(dayOffset);
-            var fileName = timeToTag.ToString("yyyy-MM-dd").ToString() + "-tinytracker.csv";
+            var fileName = timeToTag.ToString("yyyy-MM-dd") + "-tinytracker.csv";
             return Path.Combine(path, fileName);
 
         }
@@ -253,7 +253,6 @@ namespace DraleTo.TT
         }
         public void writeLabelToFile(string labelName)
         {
-            var fileName = GetTimeTrackerFileNameAndFullPath(0);
             writeLineToFile(labelName, 0, false,cCode, this.mf );
 
         }
@@ -389,7 +388,7 @@ namespace DraleTo.TT
 
         private static string LockedTask(string item)
         {
-            return item = item + " (Locked)";
+            return item + " (Locked)";
         }
         /// <summary>
         /// Returns true only when it creates the day file; every other path returns false or

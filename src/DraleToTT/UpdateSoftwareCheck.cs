@@ -39,11 +39,10 @@ namespace DraleTo.TT
       // Clears the selection so the notes are not shown highlighted when the window opens.
       textBoxReleaseNotes.Select(0, 0);
 
-      string current = DraleTo.TT.Properties.Resources.ProductName + " " + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString(4);
-      System.Version current2 = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
+      System.Version currentVersion = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
 
       // if there is a new version, notify user
-      if (update.Version != "" && current2 < new System.Version(update.Version))
+      if (update.Version != "" && currentVersion < new System.Version(update.Version))
       { 
         // Persisted only when a newer version is found; nothing here resets it to false.
         DraleTo.TT.Properties.Settings.Default.NewVersionAvailable = true;

@@ -241,7 +241,7 @@ namespace DraleTo.TT.Tests
                 date.Value = DateTime.Now.AddDays(-1);
                 Assert.Equal("Alpha: 0.05 hours. (0:03)" + NL + "Beta: 0.02 hours. (0:01)" + NL, c.textBoxSummaryWorkingOutText);
                 date.Value = DateTime.Now;
-                Tracker.Call(c, "buttonWeek_Click_1", null, EventArgs.Empty);
+                Tracker.Call(c, "buttonWeek_Click", null, EventArgs.Empty);
                 Assert.Equal("Alpha: 0.10 hours. (0:06)" + NL + "Beta: 0.03 hours. (0:02)" + NL, c.textBoxSummaryWorkingOutText);
             }
         }

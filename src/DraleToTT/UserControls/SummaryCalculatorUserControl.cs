@@ -43,8 +43,8 @@ namespace DraleTo.TT.UserControls
         public SummaryCalculatorUserControl()
         {
             InitializeComponent();
-            base.Width = ctrlWidth;
-            base.Height = ctrlHeight;
+            Width = ctrlWidth;
+            Height = ctrlHeight;
             setToolTips();
         }
 
@@ -97,15 +97,14 @@ namespace DraleTo.TT.UserControls
         /// </summary>
         public string RoundUp(int totalMinutes)
         {
-            int num = TotalMinutes % Properties.Settings.Default.SummaryCalculatorRoundingMinutes;
-            if (num != 0)
+            int remainder = TotalMinutes % Properties.Settings.Default.SummaryCalculatorRoundingMinutes;
+            if (remainder != 0)
             {
-                DraleTo.TT.TimeSummary timeSummary = null;
                 // With a positive setting, the gap to the next multiple is added. For example, a
                 // total of 50 with a setting of 15 gives 50 % 15 = 5, so 10 is added and the total
                 // becomes 60. With a negative setting, the remainder is negated, so the text moves
                 // down toward the lower multiple.
-                timeSummary = ((Properties.Settings.Default.SummaryCalculatorRoundingMinutes < 0) ? DraleTo.TT.TimeSummary.getTimeSummaryValues(num * -1) : DraleTo.TT.TimeSummary.getTimeSummaryValues(Math.Abs(num - Properties.Settings.Default.SummaryCalculatorRoundingMinutes)));
+                DraleTo.TT.TimeSummary timeSummary = (Properties.Settings.Default.SummaryCalculatorRoundingMinutes < 0) ? DraleTo.TT.TimeSummary.getTimeSummaryValues(remainder * -1) : DraleTo.TT.TimeSummary.getTimeSummaryValues(Math.Abs(remainder - Properties.Settings.Default.SummaryCalculatorRoundingMinutes));
                 string text = "(" + timeSummary.hours + ":" + timeSummary.minutes + ")";
                 // The appended line uses the same "(h:m)" form that CalcTotal parses, so the new
                 // total includes the rounding.
@@ -159,30 +158,30 @@ namespace DraleTo.TT.UserControls
         public static int CalcTotal(string summaryInput)
         {
             // Empty lines are dropped. Empty input gives 0.
-            List<string> list = new List<string>(summaryInput.Split(new string[1] { "\n" }, StringSplitOptions.RemoveEmptyEntries));
-            double num = 0.0;
-            foreach (string item in list)
+            List<string> lines = new List<string>(summaryInput.Split(new string[] { "\n" }, StringSplitOptions.RemoveEmptyEntries));
+            int total = 0;
+            foreach (string line in lines)
             {
                 // The lazy match takes the text between each "(" and the next ")". Only the last
                 // bracket on a line counts. For example, "fix (bug) (0:45)" adds 45.
-                MatchCollection matchCollection = Regex.Matches(item, "(?<=\\().+?(?=\\))");
-                if (matchCollection.Count > 0)
+                MatchCollection matches = Regex.Matches(line, "(?<=\\().+?(?=\\))");
+                if (matches.Count > 0)
                 {
-                    string[] array = matchCollection[matchCollection.Count - 1].Value.Split(':');
+                    string[] parts = matches[matches.Count - 1].Value.Split(':');
                     // A part that is not a number is skipped rather than failing. A bracket
                     // without a colon is read as hours only, so "(2)" adds 120. A minus before the
                     // hours applies to the minutes as well, so "(-0:15)" takes 15 away.
-                    if (int.TryParse(array[0], out int result))
+                    if (int.TryParse(parts[0], out int hours))
                     {
-                        num += (double)(result * 60);
+                        total += hours * 60;
                     }
-                    if (array.Length > 1 && int.TryParse(array[1], out int result2))
+                    if (parts.Length > 1 && int.TryParse(parts[1], out int minutes))
                     {
-                        num += (double)(array[0].Trim().StartsWith("-") ? -result2 : result2);
+                        total += parts[0].Trim().StartsWith("-") ? -minutes : minutes;
                     }
                 }
             }
-            return (int)num;
+            return total;
         }
 
         private void buttonCopyTime_Click(object sender, EventArgs e)
